@@ -90,12 +90,12 @@ namespace DrawMethod_UT_Z_NCQJ_D_0
                 ulong id3 = CCreateObject.CreatePline(ref pt3[0], pt3.Length, true);
                 ulong id4 = CCreateObject.CreatePline(ref pt4[0], pt4.Length, true);
 
-                ulong[] id5 = [id1, id2];
-                ulong[] id6 = [id3, id4];
+                ulong[] idPlineLeft = [id1, id2];
+                ulong[] idPlineRight = [id3, id4];
 
-                ulong iddantiLeft = CCreateObject.LoftSolid(ref id5[0], id5.Length);
+                ulong iddantiLeft = CCreateObject.LoftSolid(ref idPlineLeft[0], idPlineLeft.Length);
 
-                ulong iddantiRight = CCreateObject.LoftSolid(ref id6[0], id6.Length);
+                ulong iddantiRight = CCreateObject.LoftSolid(ref idPlineRight[0], idPlineRight.Length);
 
                 ulong[] idLoft = [iddantiLeft, iddantiRight];
 
@@ -110,9 +110,9 @@ namespace DrawMethod_UT_Z_NCQJ_D_0
                 CCreateObject.ObjectTransform_Z(id, beiPianJiao);
                 CCreateObject.ObjectMove(id, new Point(0, 0, 0), new Point(x, y, z));
 
-                foreach (var son in s)
+                foreach (var item in s)
                 {
-                    Tools.AddXData(id, son.Key, son.Value);
+                    Tools.AddXData(id, item.Key, item.Value);
                 }
                 foreach (var item in d)
                 {
